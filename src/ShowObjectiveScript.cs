@@ -40,6 +40,12 @@ public class ShowObjectiveScript : UnityEngine.MonoBehaviour
         StartCoroutine(ShowObjectiveDialog(2f));
     }
     
+    // Sent by the check-in once a stop's last passenger has boarded.
+    public virtual void EnableControls()
+    {
+        controls.SetActive(true);
+    }
+    
     public virtual void StartButtonClick()
     {
         objectiveDialog.SetActive(false);
