@@ -36,24 +36,24 @@ public class PassengerCheckInScript : UnityEngine.MonoBehaviour
     {
         // Once the destination is reached, further passenger contacts are ignored.
         if (GameConstants.isDestinationReached) { return; }
-        UnityEngine.Debug.Log((System.Object) Boo.Lang.Runtime.RuntimeServices.op_Addition("name ", other.gameObject.name));
+        UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("name ", other.gameObject.name));
         if (other.name.Contains("Spine"))
         {
             --passengersCount;
 			// Five parents up from the spine collider is the stop object; three parents up is the
 			// single passenger, which is the only part destroyed here.
 			var otherObject = other.transform.parent.parent.parent.parent.parent.gameObject;
-            UnityEngine.Object.Destroy((UnityEngine.Object) other.transform.parent.parent.parent.gameObject);
-            UnityEngine.Debug.Log((System.Object) Boo.Lang.Runtime.RuntimeServices.op_Addition("Pessengers remaining count is ", (System.Object) passengersCount));
+            UnityEngine.Object.Destroy(other.transform.parent.parent.parent.gameObject);
+            UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Pessengers remaining count is ", passengersCount));
             passengers = otherObject.transform.FindChild("Passengers");
-            UnityEngine.Debug.Log((System.Object) Boo.Lang.Runtime.RuntimeServices.op_Addition("Pessengers remaining count is ", passengers.gameObject.name));
+            UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Pessengers remaining count is ", passengers.gameObject.name));
             // Destroy takes effect at frame end, so the passenger just removed is still a child; a
             // count of 1 means it was the last one at this stop.
             if (passengers.childCount == 1)
             {
                 PassengersReachedBusSource.Play();
                 UnityEngine.Debug.Log("Done With Pessengers on this stop");
-                UnityEngine.Object.Destroy((UnityEngine.Object) otherObject);
+                UnityEngine.Object.Destroy(otherObject);
                 // Destroying the stop before decrementing keeps each stop counted once, since its
                 // remaining passengers are gone with it.
                 --busStopsCount;
@@ -64,7 +64,7 @@ public class PassengerCheckInScript : UnityEngine.MonoBehaviour
                 UnityEngine.GameObject.Find("Camera").SetActive(false);
                 ((UnityEngine.Rigidbody) bus.GetComponent(typeof(UnityEngine.Rigidbody))).isKinematic = false;
             }
-            UnityEngine.MonoBehaviour.print((System.Object) Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition((System.Object) passengers.childCount, "     "), (System.Object) passengersCount), "    "), (System.Object) GameConstants.passengerCount), "    "), (System.Object) busStopsCount));
+            UnityEngine.MonoBehaviour.print(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(passengers.childCount, "     "), passengersCount), "    "), GameConstants.passengerCount), "    "), busStopsCount));
             // Both totals must be exhausted; with 3 stops, the destination appears only after the
             // third stop's last passenger boards.
             if (passengersCount <= 0 && busStopsCount == 0)

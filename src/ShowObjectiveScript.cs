@@ -20,7 +20,7 @@ public class ShowObjectiveScript : UnityEngine.MonoBehaviour
     {
         System.Int32 Level;
         Level = UnityEngine.PlayerPrefs.GetInt("Selected Level");
-        UnityEngine.Debug.Log((System.Object) Boo.Lang.Runtime.RuntimeServices.op_Addition("Selected Level is | ", (System.Object) Level));
+        UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Selected Level is | ", Level));
         // The objective dialog opens 2 seconds after the level starts.
         StartCoroutine(ShowObjectiveDialog(2f));
     }
