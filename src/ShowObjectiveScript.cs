@@ -18,9 +18,7 @@ public class ShowObjectiveScript : UnityEngine.MonoBehaviour
     
     public virtual void Start()
     {
-        System.Int32 Level;
-        Level = UnityEngine.PlayerPrefs.GetInt("Selected Level");
-        UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Selected Level is | ", Level));
+        UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Selected Level is | ", UnityEngine.PlayerPrefs.GetInt("Selected Level")));
         // The objective dialog opens 2 seconds after the level starts.
         StartCoroutine(ShowObjectiveDialog(2f));
     }
