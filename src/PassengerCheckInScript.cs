@@ -42,10 +42,10 @@ public class PassengerCheckInScript : UnityEngine.MonoBehaviour
             --passengersCount;
 			// Five parents up from the spine collider is the stop object; three parents up is the
 			// single passenger, which is the only part destroyed here.
-			var otherObject = other.transform.parent.parent.parent.parent.parent.gameObject;
+			var busStop = other.transform.parent.parent.parent.parent.parent.gameObject;
             UnityEngine.Object.Destroy(other.transform.parent.parent.parent.gameObject);
             UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Pessengers remaining count is ", passengersCount));
-            passengers = otherObject.transform.FindChild("Passengers");
+            passengers = busStop.transform.FindChild("Passengers");
             UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Pessengers remaining count is ", passengers.gameObject.name));
             // Destroy takes effect at frame end, so the passenger just removed is still a child; a
             // count of 1 means it was the last one at this stop.
@@ -53,7 +53,7 @@ public class PassengerCheckInScript : UnityEngine.MonoBehaviour
             {
                 PassengersReachedBusSource.Play();
                 UnityEngine.Debug.Log("Done With Pessengers on this stop");
-                UnityEngine.Object.Destroy(otherObject);
+                UnityEngine.Object.Destroy(busStop);
                 // Destroying the stop before decrementing keeps each stop counted once, since its
                 // remaining passengers are gone with it.
                 --busStopsCount;
